@@ -13,11 +13,25 @@ namespace Simple.View {
         /// Read when the control is built, so the CurrentFileList resource must already exist in
         /// the application resources.
         /// </summary>
-        FileModel.BrowserData bd = (FileModel.BrowserData)Application.Current.Resources["CurrentFileList"];
+        Simple.ImageControls.FileModel.BrowserData bd = (Simple.ImageControls.FileModel.BrowserData)Application.Current.Resources["CurrentFileList"];
         bool _Focused = false;
 
         public FileList() {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// The list shows the files of bd.DisplayFolder as full paths, following them whenever the
+        /// folder is shown or refreshed.
+        /// </summary>
+        public void SetDataObject(Simple.ImageControls.FileModel.BrowserData BrowserData) {
+            bd = BrowserData;
+            listFiles.ItemsSource = bd.FolderFiles;
+            bd.PropertyChanged += (sender, e) => {
+                if (e.PropertyName == "FolderFiles") {
+                    listFiles.ItemsSource = bd.FolderFiles;
+                }
+            };
         }
 
         /// <summary>

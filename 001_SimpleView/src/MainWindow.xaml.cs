@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using System.Windows.Input;
 using System.Xaml;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using Simple.ImageControls;
 using Simple.ImageControls.FileModel;
 using Simple.ImageControls.ViewModel;

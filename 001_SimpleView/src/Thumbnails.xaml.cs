@@ -36,7 +36,7 @@ namespace Simple.View
         /// Resolved once, from the "CurrentFileList" application resource, before the constructor
         /// runs; every handler goes through bd.
         /// </summary>
-        Simple.View.FileModel.BrowserData bd = (Simple.View.FileModel.BrowserData)System.Windows.Application.Current.Resources["CurrentFileList"];
+        Simple.ImageControls.FileModel.BrowserData bd = (Simple.ImageControls.FileModel.BrowserData)System.Windows.Application.Current.Resources["CurrentFileList"];
         private bool _IsDrag;
         private System.Drawing.Point _StartPos;
 
@@ -60,6 +60,15 @@ namespace Simple.View
             {
                 bd.HandleErr(ex, true, "");
             }
+        }
+
+        /// <summary>
+        /// The folder thumbnails are the shared state's ataThumbFolder.
+        /// </summary>
+        public void SetDataObject(Simple.ImageControls.FileModel.BrowserData BrowserData)
+        {
+            bd = BrowserData;
+            bd.ataThumbFolder = CurrentThumbnails;
         }
 
         private void CurrentThumbnails_SelectedIndexChanged(object sender, EventArgs e)

@@ -1,0 +1,21 @@
+using System.Windows.Controls;
+using Simple.ImageControls.FileModel;
+
+namespace Simple.ImageControls
+{
+    /// <summary>
+    /// The status bar: bd.StatusMessage, and the progress of background work while it runs.
+    /// </summary>
+    public partial class StatusPanel : UserControl
+    {
+        public StatusPanel()
+        {
+            InitializeComponent();
+        }
+
+        public void SetDataObject(BrowserData bd)
+        {
+            DataContext = bd;
+        }
+    }
+}
