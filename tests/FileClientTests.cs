@@ -211,12 +211,12 @@ namespace Simple.Tests
 		}
 
 		[Fact]
-		public void E12_SaveTiffPageOrSavePDFPage_OtherType_FalseAndNothingWritten()
+		public void E12_SaveTiffPageOrSavePDFPage_OtherType_FailsAndNothingWritten()
 		{
 			string tif = Make("a.tif", 40, 48), pdf = Make("a.pdf", 1, 2);
 			string outTif = Path.Combine(folder, "p.tif"), outPdf = Path.Combine(folder, "p.pdf");
-			Assert.False(fc.SaveTiffPage(pdf, outTif, 1));
-			Assert.False(fc.SavePDFPage(tif, outPdf, 1));
+			AssertFails(() => fc.SaveTiffPage(pdf, outTif, 1), "TIFF");
+			AssertFails(() => fc.SavePDFPage(tif, outPdf, 1), "PDF");
 			Assert.False(File.Exists(outTif) || File.Exists(outPdf));
 		}
 

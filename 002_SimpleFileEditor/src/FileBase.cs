@@ -217,10 +217,9 @@ namespace Simple.FileEditor
             {
                 if (CheckSourceDest(Strings.StringArray(SourceFile), DestFile))
                 {
-					// Both files must be TIFF; a mismatch returns false without setting
-					// StatusMessage.
+					// Both files must be TIFF; a mismatch fails like the other checks.
 					if (!(FileTypes.IsInType(SourceFile, "tif") && FileTypes.IsInType(DestFile, "tif")))
-                        return false;
+                        throw new Exception("Source and destination must both be TIFF files");
                 }
                 else
                     return false;
@@ -240,10 +239,9 @@ namespace Simple.FileEditor
             {
                 if (CheckSourceDest(Strings.StringArray(SourceFile), DestFile))
                 {
-					// Both files must be PDF; a mismatch returns false without setting
-					// StatusMessage.
+					// Both files must be PDF; a mismatch fails like the other checks.
 					if (!(FileTypes.IsInType(SourceFile, "pdf") && FileTypes.IsInType(DestFile, "pdf")))
-                        return false;
+                        throw new Exception("Source and destination must both be PDF files");
                 }
                 else
                     return false;
