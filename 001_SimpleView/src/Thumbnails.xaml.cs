@@ -268,6 +268,7 @@ namespace Simple.View
                         // Files.UniqueFile derives from the displayed file.
                         File.Move(tempFile, Files.UniqueFile(bd.DisplayFile, 4, "-", false));
                     }
+                    bd.RefreshFolder();
                 }
             }
             catch { }

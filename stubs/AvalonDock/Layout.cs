@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Markup;
 
 [assembly: XmlnsDefinition("http://schemas.xceed.com/wpf/xaml/avalondock", "Xceed.Wpf.AvalonDock")]
@@ -111,7 +112,8 @@ namespace Xceed.Wpf.AvalonDock.Layout
                 if (value && Tab != null)
                 {
                     Tab.IsSelected = true;
-                    (Content as UIElement)?.Focus();
+                    if (Content is UIElement element && !element.Focus())
+                        element.MoveFocus(new TraversalRequest(FocusNavigationDirection.First));
                 }
             }
         }

@@ -31,7 +31,7 @@ namespace Simple.View.Properties
         /// File types the folder views list: extensions without dots, comma-separated.
         /// </summary>
         [UserScopedSetting]
-        [DefaultSettingValue("tif,pdf,jpg,jpe,gif,png,bmp")]
+        [DefaultSettingValue("tif,pdf,jpg,jpe,gif,png,bmp,txt,htm,html,xml")]
         public string ShowFileTypes
         {
             get { return (string)this["ShowFileTypes"]; }

@@ -42,7 +42,8 @@ namespace Simple.ControlLibrary
                 InitialDirectory = InitialFolder,
                 FileName = FileName,
                 Filter = Filter.Length > 0 ? Filter : "Image files (*.tif;*.pdf)|*.tif;*.tiff;*.pdf|TIFF files (*.tif)|*.tif;*.tiff|PDF files (*.pdf)|*.pdf",
-                OverwritePrompt = true
+                // A scan into an existing file is appended to it, so no replace prompt.
+                OverwritePrompt = false
             };
             return dialog.ShowDialog() == true ? dialog.FileName : "";
         }

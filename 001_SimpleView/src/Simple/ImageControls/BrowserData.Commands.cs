@@ -172,14 +172,14 @@ namespace Simple.ImageControls.FileModel
                 }
                 else
                 {
-                    ChangePages(SelectedPages(), null);
+                    ChangePages(ataThumbPage.SelectedIndices.ToArray(), null);
                 }
             });
         }
 
         public void DeleteCommandEnabled(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = OpOnFiles ? ataThumbFolder.SelectedItems.Count > 0 : PageCommandEnabled();
+            e.CanExecute = OpOnFiles ? ataThumbFolder.SelectedItems.Count > 0 : PageCommandEnabled() && ataThumbPage.SelectedItems.Count > 0;
         }
 
         /// <summary>
@@ -250,7 +250,7 @@ namespace Simple.ImageControls.FileModel
                 }
                 using (AtalaFileStream stream = new AtalaFileStream(DisplayFile, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
-                    if (_Search.FindNext(stream, FindText, false, false, ShowFound, true).Length == 0)
+                    if (_Search.FindNext(stream, FindText, false, false, ShowFound).Length == 0)
                     {
                         StatusMessage = "\"" + FindText + "\": nothing more found";
                         _Search = null;
@@ -260,12 +260,10 @@ namespace Simple.ImageControls.FileModel
         }
 
         /// <summary>
-        /// Shows the page of a hit and selects the hit in the text pane; page -2 (no more hits) is
-        /// left to SearchCommand.
+        /// Shows the page of a hit and selects the hit in the text pane.
         /// </summary>
         private void ShowFound(PdfTextPage Page, int PageNum, int CharIndex, int Length, AtalaFileStream Stream)
         {
-            if (PageNum < 0) return;
             PageNumber = PageNum;
             PaneText.IsSelected = true;
             pageTextBox.Focus();

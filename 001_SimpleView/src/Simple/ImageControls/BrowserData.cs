@@ -225,6 +225,8 @@ namespace Simple.ImageControls.FileModel
                 OnPropertyChanged("DisplayFile");
                 if (DisableUpdate) return;
                 _PageNumber = 0;
+                // No page of the new file is chosen yet, so commands act on files until one is.
+                OpOnPages = false;
                 RefreshFile();
                 bool web = FileTypes.IsInType(value, WebViewerFileTypes);
                 if (web) pageText.Show(value);
