@@ -114,6 +114,15 @@ namespace Simple.Tests
 				Assert.Equal(56, img.Width);
 		}
 
+		// The pages the window exports (copy, cut and drag of pages) go through SavePagesAs.
+		[Fact]
+		public void SavePagesAs_SavesThosePagesInThatOrder()
+		{
+			string outPdf = Path.Combine(folder, "sel.pdf");
+			Assert.True(Base.SavePagesAs(Make("src.pdf", 1, 2, 3), outPdf, new[] { 3, 1 }), Base.StatusMessage);
+			Assert.Equal(new[] { 3, 1 }, Pages(outPdf));
+		}
+
 		[Fact]
 		public void E8_Convert_TiffToPdfAndPdfToTiff()
 		{

@@ -205,6 +205,15 @@ namespace Simple.FileEditor.Client
             return base.SaveImageAs(SourceFile, DestFile, PageNumber) && Try(() => WritePages(AllPages(SourceFile).GetRange(PageNumber - 1, 1), DestFile));
         }
 
+        /// <summary>
+        /// The pages PageNumbers of SourceFile, in that order, saved as DestFile.
+        /// </summary>
+        public override bool SavePagesAs(string SourceFile, string DestFile, int[] PageNumbers)
+        {
+            return base.SavePagesAs(SourceFile, DestFile, PageNumbers)
+                && Try(() => WritePages(PageNumbers.Select(n => new FileFramePair(SourceFile, n - 1)).ToList(), DestFile));
+        }
+
         // Runs Work and reports a failure the way FileBase does: stored, not thrown.
         private bool Try(Action Work)
         {

@@ -481,24 +481,8 @@ namespace Simple.ImageControls.FileModel
         {
             int[] pages = SelectedPages();
             string temp = Files.TempFileExt(FileTypes.GetFileExtension(DisplayFile), AppName);
-            using (FileStream fs = new FileStream(DisplayFile, FileMode.Open, FileAccess.Read, FileShare.Read))
-            {
-                if (FileTypes.GetFileType(DisplayFile) == FileTypes.DocFileTypes.TIFF)
-                {
-                    TiffDocument source = new TiffDocument(fs), export = new TiffDocument();
-                    foreach (int page in pages) export.Pages.Add(source.Pages[ataThumbPage.Items[page].Frame]);
-                    export.Save(temp);
-                }
-                else
-                {
-                    using (PdfDocument source = new PdfDocument(fs))
-                    {
-                        PdfDocument export = new PdfDocument();
-                        foreach (int page in pages) export.Pages.Add(source.Pages[ataThumbPage.Items[page].Frame]);
-                        export.Save(temp);
-                    }
-                }
-            }
+            // FileClient counts pages from one, frames count from zero.
+            Check(fc.SavePagesAs(DisplayFile, temp, pages.Select(p => ataThumbPage.Items[p].Frame + 1).ToArray()));
             if (overwrite || !File.Exists(destFile)) Files.Move(temp, destFile, true, true);
             else Check(fc.AppendFiles(temp, destFile));
             if (removePages) ChangePages(pages, null);
