@@ -28,7 +28,7 @@ namespace Simple.Tests
 		[Fact]
 		public void FindNext_ResumesWrapsAndCounts()
 		{
-			using (AtalaFileStream stream = new AtalaFileStream(pdf, FileMode.Open, FileAccess.Read))
+			using (AtalaFileStream stream = new AtalaFileStream(pdf, FileMode.Open, FileAccess.Read, FileShare.Read))
 			{
 				PdfDocumentSearch search = new PdfDocumentSearch(0);
 				Assert.Equal("beta", search.FindNext(stream, "beta", false, false, OnFind));
@@ -50,7 +50,7 @@ namespace Simple.Tests
 		[Fact]
 		public void FindNext_StopOnLastPageSignalsTheEnd()
 		{
-			using (AtalaFileStream stream = new AtalaFileStream(pdf, FileMode.Open, FileAccess.Read))
+			using (AtalaFileStream stream = new AtalaFileStream(pdf, FileMode.Open, FileAccess.Read, FileShare.Read))
 			{
 				PdfDocumentSearch search = new PdfDocumentSearch(0);
 				Assert.Equal("beta", search.FindNext(stream, "beta", false, false, OnFind, true));

@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using Atalasoft.Imaging.WinControls;
@@ -46,7 +48,7 @@ namespace Simple.Tests
 				{
 					ThumbnailEdit.PopulatePageThumbnails(view, file);
 					Thumbnail last = view.Items[2];
-					view.Items.RemoveAt(2);
+					view.Items.Remove(last);
 					view.Items.Insert(0, last);
 					Assert.Null(ThumbnailEdit.SaveImageOrder(file, view));
 				}
@@ -54,16 +56,20 @@ namespace Simple.Tests
 			Assert.Equal(new[] { "three", "one", "two" }, TestFiles.PdfPageTexts(pdf));
 		}
 
-		// V7: a thumbnail for a page the file no longer has fails the save, which returns the error and leaves the file alone.
+		// V7: a thumbnail for a page the file no longer has, or a single-page image, whose page order
+		// can't be written, fails the save, which returns the error and leaves the file alone.
 		[Fact]
 		public void SaveImageOrder_FailureReturnsErrorAndKeepsFile()
 		{
 			string folder = TestFiles.NewFolder();
-			foreach (string file in new[] { TestFiles.MakeTiff(Path.Combine(folder, "a.tif"), 30, 40), TestFiles.MakePdf(Path.Combine(folder, "b.pdf"), "one", "two") })
+			string png = Path.Combine(folder, "c.png");
+			using (Bitmap bmp = new Bitmap(30, 20))
+				bmp.Save(png, ImageFormat.Png);
+			foreach (string file in new[] { TestFiles.MakeTiff(Path.Combine(folder, "a.tif"), 30, 40), TestFiles.MakePdf(Path.Combine(folder, "b.pdf"), "one", "two"), png })
 				using (ThumbnailView view = new ThumbnailView())
 				{
 					byte[] before = File.ReadAllBytes(file);
-					ThumbnailEdit.PopulatePageThumbnails(view, file, 3);
+					ThumbnailEdit.PopulatePageThumbnails(view, file, png == file ? 1 : 3);
 					Assert.NotNull(ThumbnailEdit.SaveImageOrder(file, view));
 					Assert.Equal(before, File.ReadAllBytes(file));
 				}

@@ -21,7 +21,6 @@ namespace SimpleRegister
 		string ProgramVersion { get; set; }
 		LicenseType CurrentLicense { get; }
 		bool ExitAfterRegister { get; }
-		string Message { get; }
 		void CheckRegistration();
 		void Show(bool Force);
 		bool IsActive(ref LicenseType License);
@@ -37,21 +36,17 @@ namespace SimpleRegister
 		public string ProgramVersion { get; set; }
 		public LicenseType CurrentLicense { get; private set; } = LicenseType.None;
 		public bool ExitAfterRegister { get; private set; }
-		/// <summary>What the last call found, in place of the registration window.</summary>
-		public string Message { get; private set; } = string.Empty;
 
 		/// <summary>There is no licence server to ask, so the program stays unlicensed.</summary>
 		public void CheckRegistration()
 		{
 			CurrentLicense = LicenseType.None;
-			Message = ActiveProgram + " " + ProgramVersion + " is not registered.";
 		}
 
 		/// <summary>Opens no window: it only says that registration is not available.</summary>
 		public void Show(bool Force)
 		{
-			Message = "Registration is not available for " + ActiveProgram + ".";
-			Console.WriteLine(Message);
+			Console.WriteLine("Registration is not available for " + ActiveProgram + ".");
 		}
 
 		/// <summary>True only when License is the licence held, which is never a usable one here.</summary>

@@ -14,7 +14,6 @@ namespace Atalasoft.Imaging.Codec
 		public abstract bool IsValidFormat(Stream Stream);
 		public abstract ImageInfo GetImageInfo(Stream Stream);
 		public abstract AtalaImage Read(Stream Stream, int FrameIndex, ProgressEventHandler Progress);
-		public AtalaImage Read(Stream Stream, ProgressEventHandler Progress) => Read(Stream, 0, Progress);
 
 		// True when the stream starts with Signature; the position is restored.
 		internal static bool StartsWith(Stream Stream, params byte[] Signature)
@@ -35,11 +34,12 @@ namespace Atalasoft.Imaging.Codec
 			return ms;
 		}
 
+		// Reading the image checks it; these formats hold one frame.
 		internal static ImageInfo GdiInfo(Stream Stream)
 		{
 			using (MemoryStream ms = Rest(Stream))
-			using (Image img = Image.FromStream(ms))
-				return new ImageInfo { FrameCount = 1, Size = img.Size, Resolution = new Dpi(img.HorizontalResolution, img.VerticalResolution) };
+			using (Image.FromStream(ms))
+				return new ImageInfo { FrameCount = 1 };
 		}
 
 		internal static AtalaImage GdiRead(Stream Stream, int FrameIndex)
@@ -104,7 +104,6 @@ namespace Atalasoft.Imaging.Codec
 
 	public class JpegEncoder : ImageEncoder
 	{
-		public JpegEncoder() : this(80) { }
 		public JpegEncoder(int Quality) { this.Quality = Quality; }
 		public int Quality { get; set; }
 

@@ -87,12 +87,7 @@ namespace Atalasoft.Imaging
 		public void Save(string FileName, ImageEncoder Encoder, ProgressEventHandler Progress)
 		{
 			using (FileStream fs = new FileStream(FileName, FileMode.Create, FileAccess.ReadWrite))
-				Save(fs, Encoder, Progress);
-		}
-
-		public void Save(Stream Stream, ImageEncoder Encoder, ProgressEventHandler Progress)
-		{
-			Encoder.Save(Stream, this, Progress);
+				Encoder.Save(fs, this, Progress);
 		}
 
 		public void Dispose()
@@ -132,27 +127,17 @@ namespace Atalasoft.Imaging
 		}
 	}
 
-	public class ImageCollection : System.Collections.Generic.List<AtalaImage> { }
-
 	public class ImageInfo
 	{
 		public int FrameCount { get; set; }
-		public Size Size { get; set; }
-		public Dpi Resolution { get; set; }
 	}
 
 	public class AtalaFileStream : FileStream
 	{
-		public AtalaFileStream(string Path, FileMode Mode, FileAccess Access) : base(Path, Mode, Access) { }
 		public AtalaFileStream(string Path, FileMode Mode, FileAccess Access, FileShare Share) : base(Path, Mode, Access, Share) { }
 	}
 
 	public delegate void ProgressEventHandler(object sender, ProgressEventArgs e);
 
-	public class ProgressEventArgs : EventArgs
-	{
-		public ProgressEventArgs(int Current, int Total) { this.Current = Current; this.Total = Total; }
-		public int Current { get; }
-		public int Total { get; }
-	}
+	public class ProgressEventArgs : EventArgs { }
 }

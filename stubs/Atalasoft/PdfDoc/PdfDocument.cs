@@ -28,19 +28,12 @@ namespace Atalasoft.PdfDoc
 
 		public PdfPageCollection Pages { get; } = new PdfPageCollection();
 
-		public void Save(Stream Stream)
+		public void Save(string FileName)
 		{
 			PdfDocumentBuilder builder = new PdfDocumentBuilder();
 			foreach (PdfPage p in Pages)
 				builder.AddPage(p.Document, p.Number);
-			byte[] bytes = builder.Build();
-			Stream.Write(bytes, 0, bytes.Length);
-		}
-
-		public void Save(string FileName)
-		{
-			using (FileStream fs = new FileStream(FileName, FileMode.Create, FileAccess.ReadWrite))
-				Save(fs);
+			File.WriteAllBytes(FileName, builder.Build());
 		}
 
 		/// <summary>Releases the parsed source; its pages cannot be saved afterwards.</summary>
@@ -53,7 +46,6 @@ namespace Atalasoft.PdfDoc
 	public class PdfPageCollection : IEnumerable<PdfPage>
 	{
 		private readonly List<PdfPage> _pages = new List<PdfPage>();
-		public int Count => _pages.Count;
 		public PdfPage this[int Index] => _pages[Index];
 		public void Add(PdfPage Page) => _pages.Add(Page);
 		public void Insert(int Index, PdfPage Page) => _pages.Insert(Index, Page);

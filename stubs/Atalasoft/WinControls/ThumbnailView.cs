@@ -177,7 +177,6 @@ namespace Atalasoft.Imaging.WinControls
 
 		public void Insert(int Index, Thumbnail Item) => items.Insert(Index, Item);
 		public void Remove(Thumbnail Item) => items.Remove(Item);
-		public void RemoveAt(int Index) => items.RemoveAt(Index);
 
 		public void Clear()
 		{

@@ -148,20 +148,20 @@ namespace Simple.ImageControls.FileModel
 
         public void SaveCommandEnabled(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = FileChanged;
+            e.CanExecute = FileChanged && PageCommandEnabled();
         }
 
         public void OpenCommand(object sender, ExecutedRoutedEventArgs e) { OpenImageInDefaultApp(DisplayFile); }
 
         /// <summary>
-        /// With OpOnFiles deletes the selected files once the user agrees; else takes the selected
-        /// pages out of the shown file (undoable).
+        /// With OpOnFiles, or files chosen last (no OpOnPages), deletes the selected files once the
+        /// user agrees; else takes the selected pages out of the shown file (undoable).
         /// </summary>
         public void DeleteCommand(object sender, ExecutedRoutedEventArgs e)
         {
             Run(() =>
             {
-                if (OpOnFiles)
+                if (OpOnFiles || !OpOnPages)
                 {
                     string[] files = ThumbnailEdit.GetSelectedFiles(ataThumbFolder);
                     if (Dialogs.MsgBoxYesNo("Delete " + files.Length + " file(s)?", "Delete Files"))
@@ -179,7 +179,7 @@ namespace Simple.ImageControls.FileModel
 
         public void DeleteCommandEnabled(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = OpOnFiles ? ataThumbFolder.SelectedItems.Count > 0 : PageCommandEnabled() && ataThumbPage.SelectedItems.Count > 0;
+            e.CanExecute = OpOnFiles || !OpOnPages ? ataThumbFolder.SelectedItems.Count > 0 : PageCommandEnabled() && ataThumbPage.SelectedItems.Count > 0;
         }
 
         /// <summary>
@@ -499,7 +499,7 @@ namespace Simple.ImageControls.FileModel
         public void OpenNewWindow(string folder)
         {
             string target = Directory.Exists(folder) ? folder : Files.GetFileFolder(folder);
-            Run(() => Process.Start(System.Reflection.Assembly.GetEntryAssembly().Location, "\"" + target + "\""));
+            Run(() => Process.Start(System.Reflection.Assembly.GetEntryAssembly().Location, "\"" + (target.EndsWith("\\") ? target + "\\" : target) + "\""));
         }
 
         /// <summary>

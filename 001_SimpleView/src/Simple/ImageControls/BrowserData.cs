@@ -118,20 +118,6 @@ namespace Simple.ImageControls.FileModel
             set { _ProcessingInBackground = value; OnPropertyChanged("ProcessingInBackground"); }
         }
 
-        private int _ProgressValue;
-        public int ProgressValue
-        {
-            get { return _ProgressValue; }
-            set { _ProgressValue = value; OnPropertyChanged("ProgressValue"); }
-        }
-
-        private int _ProgressMax = 100;
-        public int ProgressMax
-        {
-            get { return _ProgressMax; }
-            set { _ProgressMax = value; OnPropertyChanged("ProgressMax"); }
-        }
-
         private string _FindText = "";
         public string FindText
         {

@@ -4,7 +4,7 @@ using Simple.ImageControls.FileModel;
 namespace Simple.ImageControls
 {
     /// <summary>
-    /// The status bar: bd.StatusMessage, and the progress of background work while it runs.
+    /// The status bar: bd.StatusMessage.
     /// </summary>
     public partial class StatusPanel : UserControl
     {

@@ -54,12 +54,13 @@ namespace Simple.FileFunctions
 
         /// <summary>
         /// Moves Source to Dest, replacing Dest when Overwrite; CreateFolder makes Dest's folder first.
+        /// A missing Source throws and leaves Dest as it was.
         /// </summary>
         public static void Move(string Source, string Dest, bool Overwrite, bool CreateFolder)
         {
             if (CreateFolder)
                 Folders.CreateAnyFolder(GetFileFolder(Dest));
-            if (Overwrite && File.Exists(Dest))
+            if (Overwrite && File.Exists(Source) && File.Exists(Dest))
                 File.Delete(Dest);
             File.Move(Source, Dest);
         }

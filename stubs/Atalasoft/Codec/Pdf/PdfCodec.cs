@@ -26,10 +26,7 @@ namespace Atalasoft.Imaging.Codec.Pdf
 		public override ImageInfo GetImageInfo(Stream Stream)
 		{
 			using (PigDocument doc = PigDocument.Open(StreamBytes.ReadAll(Stream)))
-			{
-				var page = doc.GetPage(1);
-				return new ImageInfo { FrameCount = doc.NumberOfPages, Size = PixelSize(page.Width, page.Height), Resolution = new Dpi(Resolution, Resolution) };
-			}
+				return new ImageInfo { FrameCount = doc.NumberOfPages };
 		}
 
 		public override AtalaImage Read(Stream Stream, int FrameIndex, ProgressEventHandler Progress)
@@ -52,25 +49,15 @@ namespace Atalasoft.Imaging.Codec.Pdf
 
 	public class PdfEncoder : ImageEncoder
 	{
+		/// <summary>One page, sized from the image's pixels and resolution; the image is embedded as PNG.</summary>
 		public override void Save(Stream Stream, AtalaImage Image, ProgressEventHandler Progress)
 		{
-			Save(Stream, new ImageCollection { Image }, Progress);
-		}
-
-		/// <summary>One page per image, sized from the image's pixels and resolution; the image is embedded as PNG.</summary>
-		public void Save(Stream Stream, ImageCollection Images, ProgressEventHandler Progress)
-		{
 			PdfDocumentBuilder builder = new PdfDocumentBuilder();
-			for (int i = 0; i < Images.Count; i++)
+			double w = Image.Width * 72.0 / Image.Resolution.X, h = Image.Height * 72.0 / Image.Resolution.Y;
+			using (MemoryStream png = new MemoryStream())
 			{
-				AtalaImage img = Images[i];
-				double w = img.Width * 72.0 / img.Resolution.X, h = img.Height * 72.0 / img.Resolution.Y;
-				using (MemoryStream png = new MemoryStream())
-				{
-					new PngEncoder().Save(png, img, null);
-					builder.AddPage(w, h).AddPng(png.ToArray(), new PdfRectangle(0, 0, w, h));
-				}
-				Progress?.Invoke(this, new ProgressEventArgs(i + 1, Images.Count));
+				new PngEncoder().Save(png, Image, null);
+				builder.AddPage(w, h).AddPng(png.ToArray(), new PdfRectangle(0, 0, w, h));
 			}
 			byte[] bytes = builder.Build();
 			Stream.Write(bytes, 0, bytes.Length);

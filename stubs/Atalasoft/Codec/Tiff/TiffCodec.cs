@@ -30,12 +30,7 @@ namespace Atalasoft.Imaging.Codec.Tiff
 		public override ImageInfo GetImageInfo(Stream Stream)
 		{
 			using (var tif = KeepOpenStream.Open(Stream, "r"))
-				return new ImageInfo
-				{
-					FrameCount = tif.NumberOfDirectories(),
-					Size = new System.Drawing.Size(tif.GetField(TiffTag.IMAGEWIDTH)[0].ToInt(), tif.GetField(TiffTag.IMAGELENGTH)[0].ToInt()),
-					Resolution = ReadDpi(tif)
-				};
+				return new ImageInfo { FrameCount = tif.NumberOfDirectories() };
 		}
 
 		public override AtalaImage Read(Stream Stream, int FrameIndex, ProgressEventHandler Progress)
@@ -91,28 +86,18 @@ namespace Atalasoft.Imaging.Codec.Tiff
 
 	public class TiffEncoder : ImageEncoder
 	{
-		public TiffEncoder() : this(TiffCompression.Default) { }
 		public TiffEncoder(TiffCompression Compression) { this.Compression = Compression; }
 		public TiffCompression Compression { get; set; }
-		public int JpegQuality { get; set; } = 80;
 
+		/// <summary>A one-page TIFF; JPEG compression at quality 80, as a new TiffDocument's.</summary>
 		public override void Save(Stream Stream, AtalaImage Image, ProgressEventHandler Progress)
 		{
-			Save(Stream, new ImageCollection { Image }, Progress);
-		}
-
-		/// <summary>One TIFF page per image.</summary>
-		public void Save(Stream Stream, ImageCollection Images, ProgressEventHandler Progress)
-		{
-			List<KeyValuePair<AtalaImage, TiffCompression>> pages = new List<KeyValuePair<AtalaImage, TiffCompression>>();
-			foreach (AtalaImage img in Images)
-				pages.Add(new KeyValuePair<AtalaImage, TiffCompression>(img, Compression));
-			Write(Stream, pages, JpegQuality, Progress);
+			Write(Stream, new[] { new KeyValuePair<AtalaImage, TiffCompression>(Image, Compression) }, 80);
 		}
 
 		// Default compression is Group4 for 1bpp images and LZW for the rest. Group4 writes the page
 		// as 1bpp; JPEG writes 1bpp and grey pages as 8-bit grey.
-		internal static void Write(Stream Stream, IList<KeyValuePair<AtalaImage, TiffCompression>> Pages, int JpegQuality, ProgressEventHandler Progress)
+		internal static void Write(Stream Stream, IList<KeyValuePair<AtalaImage, TiffCompression>> Pages, int JpegQuality)
 		{
 			using (var tif = KeepOpenStream.Open(Stream, "w"))
 			{
@@ -171,7 +156,6 @@ namespace Atalasoft.Imaging.Codec.Tiff
 						tif.WriteScanline(row, y);
 					}
 					tif.WriteDirectory();
-					Progress?.Invoke(null, new ProgressEventArgs(n + 1, Pages.Count));
 				}
 			}
 		}

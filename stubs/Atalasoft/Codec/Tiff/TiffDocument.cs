@@ -31,7 +31,7 @@ namespace Atalasoft.Imaging.Codec.Tiff
 			List<KeyValuePair<AtalaImage, TiffCompression>> pages = new List<KeyValuePair<AtalaImage, TiffCompression>>();
 			foreach (TiffPage p in Pages)
 				pages.Add(new KeyValuePair<AtalaImage, TiffCompression>(p.Image, p.Compression));
-			TiffEncoder.Write(Stream, pages, JpegQuality, null);
+			TiffEncoder.Write(Stream, pages, JpegQuality);
 		}
 
 		public void Save(string FileName)
@@ -44,7 +44,6 @@ namespace Atalasoft.Imaging.Codec.Tiff
 	public class TiffPageCollection : IEnumerable<TiffPage>
 	{
 		private readonly List<TiffPage> _pages = new List<TiffPage>();
-		public int Count => _pages.Count;
 		public TiffPage this[int Index] => _pages[Index];
 		public void Add(TiffPage Page) => _pages.Add(Page);
 		public void Insert(int Index, TiffPage Page) => _pages.Insert(Index, Page);
