@@ -89,10 +89,12 @@ namespace Atalasoft.Imaging.Codec.Tiff
 		public TiffEncoder(TiffCompression Compression) { this.Compression = Compression; }
 		public TiffCompression Compression { get; set; }
 
-		/// <summary>A one-page TIFF; JPEG compression at quality 80, as a new TiffDocument's.</summary>
+		/// <summary>A one-page TIFF, written as a TiffDocument of that page.</summary>
 		public override void Save(Stream Stream, AtalaImage Image, ProgressEventHandler Progress)
 		{
-			Write(Stream, new[] { new KeyValuePair<AtalaImage, TiffCompression>(Image, Compression) }, 80);
+			TiffDocument doc = new TiffDocument();
+			doc.Pages.Add(new TiffPage(Image, Compression));
+			doc.Save(Stream);
 		}
 
 		// Default compression is Group4 for 1bpp images and LZW for the rest. Group4 writes the page
