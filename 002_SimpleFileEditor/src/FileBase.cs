@@ -48,11 +48,11 @@ namespace Simple.FileEditor
 			if (ms >= 1000)
 			{
 				// Splits the digits three from the end, so 12345 ms gives "12.345"; below 1000 the
-				// else branch pads nothing, so 45 ms gives "0.45".
+				// else branch pads to three digits, so 45 ms gives "0.045".
 				return ms.ToString().Substring(0, ms.ToString().Length - 3) + "." + ms.ToString().Substring(ms.ToString().Length - 3);
 			}
 			else
-				return "0." + ms.ToString();
+				return "0." + ms.ToString("000");
 		}
 		//Decorator for error traps
 		public virtual void HandleErr(Exception ex)
