@@ -57,7 +57,20 @@ namespace Simple.Tests
 				Assert.Equal("beta", search.FindNext(stream, "beta", false, false, OnFind, true));
 				Assert.Equal("", search.FindNext(stream, "beta", false, false, OnFind, true));
 				Assert.Equal((-2, 0, 0), hits.Last());
+
+				// hits on the starting page alone: the lap back ends the search without counting them again
+				hits.Clear();
+				search = new PdfDocumentSearch(0);
+				Assert.Equal("gamma", search.FindNext(stream, "gamma", false, false, OnFind, true));
+				Assert.Equal("", search.FindNext(stream, "gamma", false, false, OnFind, true));
+				Assert.Equal(new[] { (1, 0, 5), (-2, 0, 0) }, hits);
+				Assert.Equal(1, search.pageAnnoCount + search.totalAnnoCount);
 			}
+			// a page without text is passed over
+			hits.Clear();
+			string scanned = TestFiles.MakePdf(Path.Combine(TestFiles.NewFolder(), "scanned.pdf"), "alpha", "", "delta");
+			using (AtalaFileStream stream = new AtalaFileStream(scanned, FileMode.Open, FileAccess.Read, FileShare.Read))
+				Assert.Equal("delta", new PdfDocumentSearch(0).FindNext(stream, "delta", false, false, OnFind, true));
 		}
 	}
 }

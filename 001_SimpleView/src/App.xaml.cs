@@ -35,6 +35,7 @@ namespace Simple.View
             {
                 MsgBox(ex.Message, "", false);
             }
+            e.Handled = true;
         }
 
         [System.Diagnostics.DebuggerNonUserCode()]

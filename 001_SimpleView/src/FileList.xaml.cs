@@ -101,7 +101,7 @@ namespace Simple.View {
                 string strClicked = e.OriginalSource.ToString().ToLower();
                 if (!strClicked.Contains("scroll")) {
                     if (!strClicked.Contains("rectangle")) {
-                        bd.OpenImageInDefaultApp(this.listFiles.SelectedItem.ToString());
+                        Open_Click(sender, e);
                     }
                 }
             } catch {

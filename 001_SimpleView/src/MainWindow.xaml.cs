@@ -183,8 +183,9 @@ namespace Simple.View
             catch(System.Exception ex)
             {
                 // Because bd is assigned after InitializeComponent, a failure before that point
-                // leaves bd null here.
-                bd.HandleErr(ex, true);
+                // leaves bd null here, so the error is shown directly.
+                if (bd == null) Dialogs.MsgBox(ex.Message, "", false);
+                else bd.HandleErr(ex, true);
                 _Activated = false;
                 Close();
             }

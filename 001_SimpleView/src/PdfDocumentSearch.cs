@@ -74,6 +74,7 @@ namespace Simple.View
             using (PdfTextDocument pdfDoc = new PdfTextDocument(stream))
             {
                     int tempPageNum = currentFindPage;
+                    int startFindPos = _currentFindPos;
 
                     while (!foundIt)
                     {
@@ -112,13 +113,13 @@ namespace Simple.View
                                     {
                                         bFound = true;
                                         sResult = sFindText;
-                                        onFindText(pdfPage, tempPageNum, results.StartIndex, results.CharCount, stream);
                                         if (StopOnLastPage)
                                         {
-                                            // A hit at or before the starting point means the
-                                            // search has wrapped back, so the hit count is closed
-                                            // off and the loop ends.
-                                            if (currentFindPage > tempPageNum || (currentFindPage == tempPageNum && _currentFindPos >= results.StartIndex + 1))
+                                            // A hit before the page and position this call started
+                                            // from means the search has wrapped back, so the hit is
+                                            // not reported again, the hit count is closed off and
+                                            // the loop ends.
+                                            if (currentFindPage > tempPageNum || (currentFindPage == tempPageNum && startFindPos >= results.StartIndex + 1))
                                             {
                                                 totalAnnoCount = totalAnnoCount + pageAnnoCount;
                                                 foundIt = false;
@@ -126,6 +127,7 @@ namespace Simple.View
                                                 break;
                                             }
                                         }
+                                        onFindText(pdfPage, tempPageNum, results.StartIndex, results.CharCount, stream);
                                         foundIt = true;
                                         // First hit on a new page starts that page's count at one
                                         // and counts another page with hits.
@@ -167,9 +169,9 @@ namespace Simple.View
                         }
                         else
                         {
-                            // Pages without text end the search outright when stopping on the last
-                            // page.
-                            if (StopOnLastPage || searchComplete)
+                            // Pages without text are passed over; only a completed lap ends the
+                            // search here.
+                            if (searchComplete)
                                 break;
                             tempPageNum = (tempPageNum + 1) % pdfDoc.PageCount;
                             _currentFindPos = 0;

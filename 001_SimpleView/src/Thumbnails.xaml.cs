@@ -258,7 +258,7 @@ namespace Simple.View
                         if (hoverFile != bd.DisplayFile && FileTypes.IsMultiPage(FileTypes.GetFileType(hoverFile)))
                         {
                             bd.ExportSelectedPages(tempFile, !Append, Move);
-                            bd.fc.AppendFiles(tempFile, hoverFile);
+                            if (!bd.fc.AppendFiles(tempFile, hoverFile)) throw new IOException(bd.fc.StatusMessage);
                         }
                     }
                     else
@@ -271,7 +271,10 @@ namespace Simple.View
                     bd.RefreshFolder();
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                bd.HandleErr(ex, true);
+            }
         }
 
         private void CurrentThumbnails_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
@@ -370,10 +373,13 @@ namespace Simple.View
                         RegisteredDecoders.GetDecoder(imageStream);
                     }
                     AtalaImage testImage = new AtalaImage(e.FileName);
+                    testImage.Dispose();
                 }
                 catch (Exception)
                 {
-                    e.Image = AtalaImage.FromBitmap(System.Drawing.Icon.ExtractAssociatedIcon(e.FileName).ToBitmap());
+                    using (System.Drawing.Icon fileIcon = System.Drawing.Icon.ExtractAssociatedIcon(e.FileName))
+                    using (System.Drawing.Bitmap iconBitmap = fileIcon.ToBitmap())
+                        e.Image = AtalaImage.FromBitmap(iconBitmap);
                 }
             }
         }

@@ -92,12 +92,12 @@ namespace Simple.ThumbnailEditor {
                 if (afs != null) {
                     FileTypes.DocFileTypes doctype = FileTypes.GetFileType(FilePath);
                     if (IsValidFile(afs, doctype)) {
+                        // Rewinds to the start whatever position the validity check left behind,
+                        // so the page count is read from the start.
+                        afs.Seek(0, SeekOrigin.Begin);
                         if (PageCount <= 0) {
                             PageCount = GetPageCount(afs, doctype);
                         }
-                        // Rewinds to the start whatever position the validity check and page count
-                        // left behind.
-                        afs.Seek(0, SeekOrigin.Begin);
 
                         for (int i = 0; i < PageCount; i++) {
                             thumbView.Items.Add(FilePath, i, "Page " + (i + 1));
