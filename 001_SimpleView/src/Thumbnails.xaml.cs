@@ -258,7 +258,7 @@ namespace Simple.View
                         if (hoverFile != bd.DisplayFile && FileTypes.IsMultiPage(FileTypes.GetFileType(hoverFile)))
                         {
                             bd.ExportSelectedPages(tempFile, !Append, Move);
-                            if (!bd.fc.AppendFiles(tempFile, hoverFile)) throw new IOException(bd.fc.StatusMessage);
+                            bd.Check(bd.fc.AppendFiles(tempFile, hoverFile));
                         }
                     }
                     else

@@ -565,7 +565,7 @@ namespace Simple.ImageControls.FileModel
             }
         }
 
-        private void Check(bool Done)
+        public void Check(bool Done)
         {
             if (!Done) throw new IOException(fc.StatusMessage);
         }
