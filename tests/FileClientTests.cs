@@ -9,7 +9,7 @@ using Xunit;
 namespace Simple.Tests
 {
 	/// <summary>
-	/// The jobs E1-E12 as a scripting host runs them: a new FileClient called through iFileClient, on files made here.
+	/// The page work as a scripting host runs it: a new FileClient called through iFileClient, on files made here.
 	/// A page is told apart by a number: a PDF page's text or a TIFF page's width.
 	/// </summary>
 	public class FileClientTests
@@ -37,7 +37,7 @@ namespace Simple.Tests
 		}
 
 		[Fact]
-		public void E1_GetPageCount_CountsPdfTiffAndSinglePageImages()
+		public void GetPageCount_CountsPdfTiffAndSinglePageImages()
 		{
 			Assert.Equal(3, fc.GetPageCount(Make("a.tif", 40, 48, 56)));
 			Assert.Equal(2, fc.GetPageCount(Make("a.pdf", 1, 2)));
@@ -47,7 +47,7 @@ namespace Simple.Tests
 		[Theory]
 		[InlineData(".pdf")]
 		[InlineData(".tif")]
-		public void E2_AppendFiles_AddsSourcePagesAtEnd(string Ext)
+		public void AppendFiles_AddsSourcePagesAtEnd(string Ext)
 		{
 			string dest = Make("dest" + Ext, 40, 48);
 			Assert.True(fc.AppendFiles(Make("src" + Ext, 56, 64), dest), Base.StatusMessage);
@@ -57,7 +57,7 @@ namespace Simple.Tests
 		[Theory]
 		[InlineData(".pdf", true)]
 		[InlineData(".tif", false)]
-		public void E3_MergeFile_JoinsFilesInOrderAndRemovesSourcesWhenAsked(string Ext, bool RemoveSource)
+		public void MergeFile_JoinsFilesInOrderAndRemovesSourcesWhenAsked(string Ext, bool RemoveSource)
 		{
 			string[] sources = { Make("a" + Ext, 40, 48), Make("b" + Ext, 56), Make("c" + Ext, 64) };
 			string dest = Path.Combine(folder, "out" + Ext);
@@ -69,7 +69,7 @@ namespace Simple.Tests
 		[Theory]
 		[InlineData(".pdf")]
 		[InlineData(".tif")]
-		public void E4_SplitFile_MakesNumberedFilesOfFileSizePages(string Ext)
+		public void SplitFile_MakesNumberedFilesOfFileSizePages(string Ext)
 		{
 			string[] made = fc.SplitFile(Make("src" + Ext, 40, 48, 56), Path.Combine(folder, "part" + Ext), "-", 3, 2);
 			Assert.Equal(new[] { "part-001" + Ext, "part-002" + Ext }, made.Select(Path.GetFileName).ToArray());
@@ -80,7 +80,7 @@ namespace Simple.Tests
 		[Theory]
 		[InlineData(".pdf")]
 		[InlineData(".tif")]
-		public void E5_InsertPages_PutsSourceBeforeThePage(string Ext)
+		public void InsertPages_PutsSourceBeforeThePage(string Ext)
 		{
 			string dest = Make("dest" + Ext, 40, 48, 56);
 			Assert.True(fc.InsertPages(Make("src" + Ext, 64, 72), dest, 2), Base.StatusMessage);
@@ -88,7 +88,7 @@ namespace Simple.Tests
 		}
 
 		[Fact]
-		public void E6_ReplacePDFPage_PutsSourcePageInPlace()
+		public void ReplacePDFPage_PutsSourcePageInPlace()
 		{
 			string dest = Make("dest.pdf", 1, 2, 3);
 			Assert.True(fc.ReplacePDFPage(Make("src.pdf", 7, 8), dest, 2, 3), Base.StatusMessage);
@@ -96,7 +96,7 @@ namespace Simple.Tests
 		}
 
 		[Fact]
-		public void E7_SaveOnePage_AsTiffPdfOrImage()
+		public void SaveOnePage_AsTiffPdfOrImage()
 		{
 			string tif = Make("src.tif", 40, 48, 56), outTif = Path.Combine(folder, "p.tif");
 			Assert.True(fc.SaveTiffPage(tif, outTif, 2, 100, 100), Base.StatusMessage);
@@ -124,7 +124,7 @@ namespace Simple.Tests
 		}
 
 		[Fact]
-		public void E8_Convert_TiffToPdfAndPdfToTiff()
+		public void Convert_TiffToPdfAndPdfToTiff()
 		{
 			string pdf = Path.Combine(folder, "conv.pdf");
 			Assert.True(fc.ConvertTiffFile(Make("conv.tif", 40, 80), pdf), Base.StatusMessage);
@@ -142,7 +142,7 @@ namespace Simple.Tests
 		[Theory]
 		[InlineData(true, true, new[] { 40, 48 })]
 		[InlineData(false, false, new[] { 30, 40, 48 })]
-		public void E9_ExportSelectedFiles_OverwritesOrAppendsWithProgress(bool Overwrite, bool RemoveOriginals, int[] Expected)
+		public void ExportSelectedFiles_OverwritesOrAppendsWithProgress(bool Overwrite, bool RemoveOriginals, int[] Expected)
 		{
 			string[] sources = { Make("a.tif", 40), Make("b.tif", 48) };
 			string dest = Make("out.tif", 30);
@@ -156,7 +156,7 @@ namespace Simple.Tests
 		}
 
 		[Fact]
-		public void E10_PdfResolution_SetsRenderedPageSize()
+		public void PdfResolution_SetsRenderedPageSize()
 		{
 			fc.SetPDFResolution(72);
 			string tif = Path.Combine(folder, "r.tif");
@@ -165,7 +165,7 @@ namespace Simple.Tests
 		}
 
 		[Fact]
-		public void E10_SetJpegQuality_SetsJpegQualityAndTiffCompression()
+		public void SetJpegQuality_SetsJpegQualityAndTiffCompression()
 		{
 			string png = Path.Combine(folder, "noise.png");
 			var rnd = new System.Random(1);
@@ -191,7 +191,7 @@ namespace Simple.Tests
 		}
 
 		[Fact]
-		public void E11_IsNativePDFPage_AndNewClearsTheError()
+		public void IsNativePDFPage_AndNewClearsTheError()
 		{
 			Assert.True(fc.IsNativePDFPage(Make("a.pdf", 1), 1));
 			Assert.False(fc.IsNativePDFPage(Make("a.tif", 40), 1));
@@ -203,7 +203,7 @@ namespace Simple.Tests
 		}
 
 		[Fact]
-		public void E12_MissingSourceOrWrongType_FalseWithError()
+		public void MissingSourceOrWrongType_FalseWithError()
 		{
 			string missing = Path.Combine(folder, "missing.tif"), tif = Make("a.tif", 40), txt = Path.Combine(folder, "a.txt");
 			File.WriteAllText(txt, "x");
@@ -220,7 +220,7 @@ namespace Simple.Tests
 		}
 
 		[Fact]
-		public void E12_SaveTiffPageOrSavePDFPage_OtherType_FailsAndNothingWritten()
+		public void SaveTiffPageOrSavePDFPage_OtherType_FailsAndNothingWritten()
 		{
 			string tif = Make("a.tif", 40, 48), pdf = Make("a.pdf", 1, 2);
 			string outTif = Path.Combine(folder, "p.tif"), outPdf = Path.Combine(folder, "p.pdf");

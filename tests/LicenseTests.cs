@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Simple.Tests
 {
-	// V2: the licence check goes through SimpleRegister.Net.dll beside the program, which always refuses.
+	// The licence check goes through SimpleRegister.Net.dll beside the program, which always refuses.
 	public class LicenseTests
 	{
 		[Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Simple.Tests
 {
-	// V6 text pane and V11 Find: PdfText and PdfDocumentSearch over a PDF made here.
+	// The text pane and Find: PdfText and PdfDocumentSearch over a PDF made here.
 	public class PdfSearchTests
 	{
 		private readonly string pdf = TestFiles.MakePdf(Path.Combine(TestFiles.NewFolder(), "find.pdf"), "alpha beta alpha", "gamma", "beta delta");

@@ -12,7 +12,7 @@ namespace Simple.Tests
 {
 	public class ThumbnailEditTests
 	{
-		// V6: one thumbnail per page, tagged with its file and frame; a file that is not what its extension says adds none.
+		// One thumbnail per page, tagged with its file and frame; a file that is not what its extension says adds none.
 		[Fact]
 		public void PopulatePageThumbnails_AddsOneTaggedThumbnailPerPage()
 		{
@@ -36,7 +36,7 @@ namespace Simple.Tests
 			}
 		}
 
-		// V7: the thumbnails' order becomes the file's page order.
+		// The thumbnails' order becomes the file's page order.
 		[Fact]
 		public void SaveImageOrder_RewritesPagesInThumbnailOrder()
 		{
@@ -56,7 +56,7 @@ namespace Simple.Tests
 			Assert.Equal(new[] { "three", "one", "two" }, TestFiles.PdfPageTexts(pdf));
 		}
 
-		// V7: a thumbnail for a page the file no longer has, or a single-page image, whose page order
+		// A thumbnail for a page the file no longer has, or a single-page image, whose page order
 		// can't be written, fails the save, which returns the error and leaves the file alone.
 		[Fact]
 		public void SaveImageOrder_FailureReturnsErrorAndKeepsFile()
@@ -75,7 +75,7 @@ namespace Simple.Tests
 				}
 		}
 
-		// V16: the selected files of the folder view and the selected pages of the page view.
+		// The selected files of the folder view and the selected pages of the page view.
 		[Fact]
 		public void GetSelected_FollowsTheSelection()
 		{
@@ -101,7 +101,7 @@ namespace Simple.Tests
 			}
 		}
 
-		// V16: pages of TIFF and PDF, 1 for other types, the stream left where it was; ConvertRes rounds ..99 up.
+		// Pages of TIFF and PDF, 1 for other types, the stream left where it was; ConvertRes rounds ..99 up.
 		[Fact]
 		public void GetPageCountAndConvertRes()
 		{
