@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
-using Simple.FileEditor;
 using Simple.FileEditor.Client;
 
 namespace Simple.FileEditor.Client.Example
@@ -55,7 +54,7 @@ namespace Simple.FileEditor.Client.Example
 					Console.WriteLine(item);
 			else if (member.ReturnType != typeof(void))
 				Console.WriteLine(result);
-			Console.WriteLine("StatusMessage: " + ((FileBase)client).StatusMessage);
+			Console.WriteLine("StatusMessage: " + client.StatusMessage);
 			return 0;
 		}
 
