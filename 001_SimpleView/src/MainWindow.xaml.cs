@@ -198,10 +198,9 @@ namespace Simple.View
         {
             try
             {
-                string fileName = XMLFile;
                 Folders.CreateAnyFolder(Files.GetFileFolder(XMLFile));
                 var serializer = new Xceed.Wpf.AvalonDock.Layout.Serialization.XmlLayoutSerializer(dockManager);
-                using (var stream = new StreamWriter(fileName))
+                using (var stream = new StreamWriter(XMLFile))
                     serializer.Serialize(stream);
             }
             catch { }
@@ -256,8 +255,6 @@ namespace Simple.View
         { 
             try
             {
-                // Unused afterwards.
-                LayoutContent[] Content = dockManager.Layout.Descendents().OfType<LayoutContent>().Where(c => c.ContentId != null).ToArray();
                 if (string.IsNullOrEmpty(XMLFile))
                 {
                     XMLFile = _WindowLayout;

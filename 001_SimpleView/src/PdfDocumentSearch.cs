@@ -52,13 +52,10 @@ namespace Simple.View
         /// </summary>
         public string NextRegexMatch(PdfTextPage cPage, string SearchString, int StartPos = 0)
         {
-            string strReturn = string.Empty;
-            string sPage;
-            sPage = sPage = cPage.GetText(0, cPage.CharCount).ToString().Substring(StartPos);
+            string sPage = cPage.GetText(0, cPage.CharCount).Substring(StartPos);
 
             Regex oReg = new Regex(SearchString);
-            strReturn= oReg.Match(sPage).ToString();
-            return strReturn;
+            return oReg.Match(sPage).ToString();
         }
 
         /// <summary>

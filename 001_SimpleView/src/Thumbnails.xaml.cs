@@ -130,10 +130,9 @@ namespace Simple.View
         {
             if (e.Button == MouseButtons.Left && !this._IsDrag)
             {
-                var mp = e.Location;
                 // A drag starts only past three times the system minimum on either axis. With a
                 // 4-pixel minimum, the pointer must move at least 13 pixels.
-                if (mp.X + e.Location.Y > 0 &&
+                if (e.Location.X + e.Location.Y > 0 &&
                 (System.Math.Abs(e.Location.X - this._StartPos.X) > System.Windows.SystemParameters.MinimumHorizontalDragDistance * 3 ||
                 System.Math.Abs(e.Location.Y - this._StartPos.Y) > System.Windows.SystemParameters.MinimumVerticalDragDistance * 3))
                 {
@@ -150,7 +149,7 @@ namespace Simple.View
                 if (ThumbnailEdit.GetSelectedFiles(this.CurrentThumbnails).Count() > 0)
                 {
                     this._IsDrag = true;
-                    System.Windows.DataObject data = new System.Windows.DataObject(System.Windows.DataFormats.FileDrop.ToString(), ThumbnailEdit.GetSelectedFiles(this.CurrentThumbnails));
+                    System.Windows.DataObject data = new System.Windows.DataObject(System.Windows.DataFormats.FileDrop, ThumbnailEdit.GetSelectedFiles(this.CurrentThumbnails));
                     // Only Move is offered; the drop target asks for copy or move through its
                     // menu.
                     this.CurrentThumbnails.DoDragDrop(data, System.Windows.Forms.DragDropEffects.Move);
