@@ -187,12 +187,12 @@ namespace Simple.ThumbnailEditor {
         /// Each selected file maps to its first frame, 0.
         /// </summary>
         public static FileFramePair[] GetSelectedFileFrames(FolderThumbnailView ataThumbFolder) {
-            FileFramePair[] strArray = new FileFramePair[ataThumbFolder.SelectedItems.Count];
+            FileFramePair[] ffpArray = new FileFramePair[ataThumbFolder.SelectedItems.Count];
             try {
-                for (int i = 0; i < strArray.Length; i++)
-                    strArray[i] = new FileFramePair(ataThumbFolder.SelectedItems[i].FilePath, 0);
+                for (int i = 0; i < ffpArray.Length; i++)
+                    ffpArray[i] = new FileFramePair(ataThumbFolder.SelectedItems[i].FilePath, 0);
             } catch { }
-            return strArray;
+            return ffpArray;
         }
 
         #endregion
@@ -202,12 +202,12 @@ namespace Simple.ThumbnailEditor {
         /// Every selected thumbnail's Tag must be a FileFramePair, or the cast throws.
         /// </summary>
         public static FileFramePair[] GetSelectedPages(ThumbnailView ataThumbPage) {
-            FileFramePair[] strArray = new FileFramePair[ataThumbPage.SelectedItems.Count];
+            FileFramePair[] ffpArray = new FileFramePair[ataThumbPage.SelectedItems.Count];
 
             for (int i = 0; i < ataThumbPage.SelectedItems.Count; i++)
-                strArray[i] = (FileFramePair)ataThumbPage.SelectedItems[i].Tag;
+                ffpArray[i] = (FileFramePair)ataThumbPage.SelectedItems[i].Tag;
 
-            return strArray;
+            return ffpArray;
         }
         #endregion
         /// <summary>
