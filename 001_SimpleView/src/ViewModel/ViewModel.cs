@@ -381,24 +381,24 @@ namespace Simple.View.ViewModel
                     string name = "ClipCopy";
                     if (!_dataCollection.ContainsKey(name))
                     {
-                        string tip1 = "Copy (Ctrl+C)";
-                        string tip2 = "Copy selected files using Copy to Clipboard.";
-                        string tip3 = "Copy selected files, region or text using Copy to Clipboard.";
+                        string tipTitle = "Copy (Ctrl+C)";
+                        string tipDescription = "Copy selected files using Copy to Clipboard.";
+                        string tipDescription2 = "Copy selected files, region or text using Copy to Clipboard.";
                         SplitButtonData data = new SplitButtonData
                         {
                             Label = "Copy",
                             LargeImage = new Uri("Images/Copy_32x32.png", UriKind.Relative),
                             SmallImage = new Uri("Images/Copy_16x16.png", UriKind.Relative),
-                            ToolTipTitle = tip1,
-                            ToolTipDescription = tip2,
+                            ToolTipTitle = tipTitle,
+                            ToolTipDescription = tipDescription,
                             Command = ApplicationCommands.Copy,
                             KeyTip = "C",
                         };
                         // DropDownButtonData is the arrow part of the split button. It needs its
                         // own tooltip and KeyTip, because the defaults set above apply only to the
                         // main half.
-                        data.DropDownButtonData.ToolTipTitle = tip1;
-                        data.DropDownButtonData.ToolTipDescription = tip3;
+                        data.DropDownButtonData.ToolTipTitle = tipTitle;
+                        data.DropDownButtonData.ToolTipDescription = tipDescription2;
                         // KeyTip "P" for the arrow part must differ from "C" for the main half, or
                         // key-tip navigation cannot tell them apart.
                         data.DropDownButtonData.KeyTip = "P";
@@ -1847,15 +1847,15 @@ namespace Simple.View.ViewModel
                     string name = "Convert to B&W";
                     if (!_dataCollection.ContainsKey(name))
                     {
-                        string tip1 = "Convert to B&W";
-                        string tip2 = "Convert the selected files/pages to Black & White images (binarize).";
+                        string tipTitle = "Convert to B&W";
+                        string tipDescription = "Convert the selected files/pages to Black & White images (binarize).";
                         ButtonData data = new ButtonData
                         {
                             Label = name,
                             SmallImage = new Uri("Images/ColorToGray_32.png", UriKind.Relative),
                             LargeImage = new Uri("Images/ColorToGray_32.png", UriKind.Relative),
-                            ToolTipTitle = tip1,
-                            ToolTipDescription = tip2,
+                            ToolTipTitle = tipTitle,
+                            ToolTipDescription = tipDescription,
                             KeyTip = "G",
                         };
 
@@ -1894,8 +1894,6 @@ namespace Simple.View.ViewModel
                         data.DropDownButtonData.ToolTipTitle = tipTitle;
                         data.DropDownButtonData.ToolTipDescription = tipDescription2;
                         data.DropDownButtonData.KeyTip = "P";
-                        // Unlike the other split buttons, no blank line precedes the store.
-                        // Behavior is the same.
                         _dataCollection[name] = data;
                     }
                     return _dataCollection[name];
