@@ -110,7 +110,7 @@ namespace Atalasoft.Imaging.Codec
 		public override void Save(Stream Stream, AtalaImage Image, ProgressEventHandler Progress)
 		{
 			EncoderParameters ep = new EncoderParameters(1);
-			ep.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)Quality);
+			ep.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, Quality);
 			GdiSave(Stream, Image, ImageFormat.Jpeg, ep);
 		}
 	}
